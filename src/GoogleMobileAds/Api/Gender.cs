@@ -1,0 +1,12 @@
+/*
+ * Defines three gender values, with Unknown as the zero default.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}
