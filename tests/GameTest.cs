@@ -1,0 +1,40 @@
+/*
+ * Each test starts the game as example/ does (MainMenu loaded, PlayerPrefs empty), presses buttons
+ * and runs frames with example/'s commands, and reads the scene and what was printed.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+	protected StringWriter output = new StringWriter ();
+
+	protected GameTest ()
+	{
+		Console.SetOut (output);
+		Program.Start ();
+	}
+
+	protected static void Run (params string[] lines)
+	{
+		foreach (string line in lines) {
+			Program.Command (line);
+		}
+	}
+
+	protected static GameObject Find (string name)
+	{
+		return Engine.objects.First (go => go.name == name);
+	}
+
+	protected static Color ColorOf (string name)
+	{
+		return Find (name).GetComponent<Image> ().color;
+	}
+}
