@@ -45,6 +45,7 @@ public class AdsManager : MonoBehaviour
 		admobBannerStyle = bannerStyle;
 		admobBannerPosition = bannerPosition;
 		Advertisement.Initialize (unityAdID);
+		adMob = new AdMob (admobInterstitialID);
 		
 	}
 	

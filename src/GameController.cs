@@ -527,7 +527,7 @@ public class GameController : MonoBehaviour
 		// Stays silent between a correct endless tap and the next pick.
 		if (!isBreakEndless) {
 			if (isGameOver) {
-				CancelInvoke ("Talk");
+				CancelInvoke ("endlessTalk");
 			}
 			if (isTalking) {
 				int i = UnityEngine.Random.Range (0, funnyClips.Length);
@@ -646,7 +646,7 @@ public class GameController : MonoBehaviour
 					stars [2].SetActive (true);					
 					PlayerPrefs.SetInt (Application.loadedLevelName + "starsTimeChallenge", 2);
 				}
-			} else if (timer <= starGold) {
+			} else if (timer < starSilver) {
 				if (PlayerPrefs.GetInt (Application.loadedLevelName + "starsTimeChallenge") == 3) {
 					stars [0].SetActive (true);
 					stars [1].SetActive (true);

@@ -28,6 +28,18 @@ public abstract class GameTest
 		}
 	}
 
+	protected static GameController Game {
+		get { return UnityEngine.Object.FindObjectOfType<GameController> (); }
+	}
+
+	/// <summary>
+	/// Taps the target face (or another one) as its button would, then waits.
+	/// </summary>
+	protected static void Tap (bool right, float wait)
+	{
+		Run ("call GameController ClickOnCircle " + (right ? Game.colorIndex : (Game.colorIndex + 1) % Game.colorLength), "wait " + wait);
+	}
+
 	protected static GameObject Find (string name)
 	{
 		return Engine.objects.First (go => go.name == name);
