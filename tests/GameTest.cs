@@ -45,6 +45,16 @@ public abstract class GameTest
 		return Engine.objects.First (go => go.name == name);
 	}
 
+	protected int Count (string text)
+	{
+		return output.ToString ().Split (text).Length - 1;
+	}
+
+	protected static string TextOf (string name)
+	{
+		return Find (name).GetComponent<Text> ().text;
+	}
+
 	protected static Color ColorOf (string name)
 	{
 		return Find (name).GetComponent<Image> ().color;
