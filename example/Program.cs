@@ -74,8 +74,8 @@ public static class Program
 			Console.WriteLine ("No " + typeName + " in scene " + Application.loadedLevelName);
 			return;
 		}
-		object[] args = arg == null ? null : new object[] { Convert.ChangeType (arg, method.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
-		object result = Engine.Run (() => method.Invoke (method.IsStatic ? null : target, args));
+		object result = Engine.Run (() => method.Invoke (method.IsStatic ? null : target, arg == null ? null
+			: new object[] { Convert.ChangeType (arg, method.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) }));
 		if (method.ReturnType != typeof (void)) {
 			Console.WriteLine (result);
 		}
