@@ -81,9 +81,14 @@ public static class Program
 		}
 	}
 
+	public static GameObject Find (string name)
+	{
+		return Engine.objects.FirstOrDefault (o => o.name == name);
+	}
+
 	static void Show (string name)
 	{
-		GameObject go = Engine.objects.FirstOrDefault (o => o.name == name);
+		GameObject go = Find (name);
 		if (go == null) {
 			Console.WriteLine ("No object named " + name);
 			return;

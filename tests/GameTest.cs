@@ -4,7 +4,6 @@
  */
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -42,7 +41,7 @@ public abstract class GameTest
 
 	protected static GameObject Find (string name)
 	{
-		return Engine.objects.First (go => go.name == name);
+		return Program.Find (name);
 	}
 
 	protected int Count (string text)
