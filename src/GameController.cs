@@ -113,7 +113,7 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// Set on a correct endless tap and cleared by selectRandomColor, muting endlessTalk in
-	/// between.
+	/// between; a tap on the just-matched face in between scores nothing.
 	/// </summary>
 	bool isBreakEndless;
 
@@ -379,7 +379,7 @@ public class GameController : MonoBehaviour
 						}
 					}
 				}
-			} else {
+			} else if (!isBreakEndless) {
 				deathFace.transform.position = ClickPoints [indexGet].transform.position;
 				deathFace.transform.GetComponent<Image> ().color = ClickPoints [indexGet].transform.GetComponent<Image> ().color;
 				deathFace.SetActive (true);

@@ -160,7 +160,9 @@ public class EndlessTests : GameTest
 		GameController game = Game;
 		GameObject face = game.ClickPoints [game.colorIndex];
 		Tap (true, 0);
+		Tap (true, 0);
 		Assert.Equal ("1", TextOf ("Score"));
+		Assert.False (game.isGameOver);
 		Assert.Equal (1, face.GetComponent<Image> ().color.a);
 		Assert.True (face.transform.GetChild (0).gameObject.activeSelf);
 		Assert.Equal (Color.white, ColorOf ("Bg"));
